@@ -779,6 +779,7 @@ namespace iValidator
         private System.Windows.Forms.ToolStripMenuItem tsmiFileReload;
         private System.Windows.Forms.ToolStripMenuItem tsmiFileFindPrimaryObject;
         private System.Windows.Forms.Panel pnlGraph;
+        private AxMicrosoft.Office.Interop.VisOcx.AxDrawingControl axGraph;
         private System.Windows.Forms.ToolStrip tsVisio;
         private System.Windows.Forms.ToolStripButton tsbVisioSave;
         private System.Windows.Forms.ToolStripButton tsbVisioZoomWholePage;

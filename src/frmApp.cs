@@ -51,6 +51,28 @@ namespace iValidator
             _tmrFindNode.Tick += new EventHandler(_tmrFindNode_Tick);
         }
 
+        private void Handle_frmApp_Load(object sender, EventArgs e)
+        {
+            Text = clsApp.AppTitle;
+            usrLoadIconsFromResources();
+            _frmObjectDialog = new frmObjectDialog();
+
+            _visWin = axGraph.Window;
+            _visApp = _visWin.Application;
+            _visDoc = _visWin.Document;
+            _visPage = _visDoc.Pages[1];
+
+            // The stencil ships beside the executable; FormClosing closes it by this name.
+            _vssFile = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "iValidator.vss");
+            _visStencil = _visApp.Documents.Open(_vssFile);
+            _visWin.SelectionChanged += new Microsoft.Office.Interop.Visio.EWindow_SelectionChangedEventHandler(_visWin_SelectionChanged);
+
+            // The panes show once a node is selected.
+            pnlGraph.Visible = false;
+            splGraphViewer.Visible = false;
+            pnlDetail.Visible = false;
+        }
+
         private void Handle_frmApp_Shown(object sender, EventArgs e)
         {
             //
@@ -1013,7 +1035,7 @@ namespace iValidator
                             dgv.usrLoadDataTable((inst.AssociatedObject as clsInfMapping).MappletPorts);
                         }
 
-                        if (inst.AssociatedObject.IsShortCut)
+                        if (inst.AssociatedObject.IsShortCut && inst.AssociatedObject.BaseObject != null)
                         {
                             foreach (DataTable table in clsUtility.BuildDetail(inst.AssociatedObject.BaseObject.XmlNode).Tables)
                             {
@@ -1043,7 +1065,7 @@ namespace iValidator
                     }
                 }
 
-                if (iobj.IsShortCut)
+                if (iobj.IsShortCut && iobj.BaseObject != null)
                 {
                     foreach (DataTable table in clsUtility.BuildDetail(iobj.BaseObject.XmlNode).Tables)
                     {
@@ -1632,7 +1654,7 @@ namespace iValidator
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     // The folder part of the chosen path is remembered as the next diagram folder.
-                    clsAppSettings.Application_DiagramFolder = dlg.FileName.Substring(0, dlg.FileName.LastIndexOf('\\'));
+                    clsAppSettings.Application_DiagramFolder = Path.GetDirectoryName(dlg.FileName);
 
                     try
                     {

@@ -7,8 +7,6 @@ using Microsoft.Office.Interop.Visio;
 using iValidator.Core;
 using iValidator.Core.Informatica;
 
-using iVUtils;
-
 namespace iValidator {
     class clsDiagramObject {
 

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace iValidator.Core
+{
+    /// <summary>
+    /// Declared by frmApp and not yet used.
+    /// </summary>
+    public class frmOpenInformaticaXML : Form
+    {
+    }
+}
