@@ -43,6 +43,39 @@ namespace iValidator.Tests
             return frm;
         }
 
+        /// <summary>
+        /// Follows the node texts from the tree's top, expanding each node on the way.
+        /// </summary>
+        public static TreeNode Node(frmApp frm, params string[] path)
+        {
+            TreeNodeCollection nodes = Get<TreeView>(frm, "tvwApp").Nodes;
+            TreeNode node = null;
+            foreach (string text in path)
+            {
+                node = null;
+                foreach (TreeNode child in nodes)
+                {
+                    if (child.Text == text) { node = child; break; }
+                }
+                Assert.True(node != null, text);
+                node.Expand();
+                Application.DoEvents();
+                nodes = node.Nodes;
+            }
+            return node;
+        }
+
+        /// <summary>
+        /// Selects the node, which draws its diagram and builds its detail.
+        /// </summary>
+        public static TreeNode Select(frmApp frm, params string[] path)
+        {
+            TreeNode node = Node(frm, path);
+            Get<TreeView>(frm, "tvwApp").SelectedNode = node;
+            Application.DoEvents();
+            return node;
+        }
+
         public static T Get<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
@@ -61,10 +94,11 @@ namespace iValidator.Tests
         }
 
         /// <summary>
-        /// Runs action; the first modal form of type T that opens meanwhile is handed to onShown,
-        /// or closed where there is none. Returns that form, or null.
+        /// Runs action; the first modal form of type T that opens meanwhile (of the type named,
+        /// for Mono's own dialog forms) is handed to onShown, or closed where there is none.
+        /// Returns that form, or null.
         /// </summary>
-        public static T WhenShown<T>(Action action, Action<T> onShown = null) where T : Form
+        public static T WhenShown<T>(Action action, Action<T> onShown = null, string typeName = null) where T : Form
         {
             T found = null;
             Timer timer = new Timer();
@@ -73,8 +107,7 @@ namespace iValidator.Tests
             {
                 foreach (Form form in Application.OpenForms)
                 {
-                    // Mono's message box is a form of its own internal type.
-                    if (form.Modal && form is T && (typeof(T) != typeof(Form) || form.GetType().Name == "MessageBoxForm"))
+                    if (form.Modal && form is T && (typeName == null || form.GetType().Name == typeName))
                     {
                         timer.Stop();
                         found = (T)form;
@@ -87,6 +120,38 @@ namespace iValidator.Tests
             action();
             timer.Stop();
             return found;
+        }
+
+        /// <summary>
+        /// Runs action and answers the message box it shows; returns the box's text, or null.
+        /// </summary>
+        public static string MessageBoxText(Action action)
+        {
+            string text = null;
+            WhenShown<Form>(action, f =>
+            {
+                text = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                f.Close();
+            }, "MessageBoxForm");
+            return text;
+        }
+
+        /// <summary>
+        /// Runs action and enters file into the file dialog it shows.
+        /// </summary>
+        public static void FileDialog(Action action, string file)
+        {
+            WhenShown<Form>(action, f =>
+            {
+                foreach (Control control in f.Controls)
+                {
+                    if (control is ComboBox && (control as ComboBox).DropDownStyle == ComboBoxStyle.DropDown) { control.Text = file; }
+                }
+                foreach (Control control in f.Controls)
+                {
+                    if (control is Button && (control.Text == "Save" || control.Text == "Open")) { (control as Button).PerformClick(); }
+                }
+            }, "DialogForm");
         }
     }
 }
