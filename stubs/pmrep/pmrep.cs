@@ -17,6 +17,7 @@ static class clsPmrep
     private static readonly string _exeFolder = AppDomain.CurrentDomain.BaseDirectory;
     private static readonly string _connectionFile = Path.Combine(_exeFolder, "pmrep.cnx");
     private static string[] _args;
+    private static List<XElement> _repositories;
 
     static int Main(string[] args)
     {
@@ -46,8 +47,8 @@ static class clsPmrep
             }
             string tag = Arg("-o").ToUpperInvariant();
             string folder = Arg("-f");
-            List<XElement> folders = Repositories().Where(r => Same((string)r.Attribute("NAME"), File.ReadAllText(_connectionFile)))
-                .Elements("FOLDER").Where(f => Same((string)f.Attribute("NAME"), folder)).ToList();
+            _repositories = Repositories().Where(r => Same((string)r.Attribute("NAME"), File.ReadAllText(_connectionFile))).ToList();
+            List<XElement> folders = Folders(folder);
             if (folders.Count == 0)
             {
                 throw new Exception(string.Format("Folder {0} not found.", folder));
@@ -69,7 +70,7 @@ static class clsPmrep
             }
             List<XElement> export = new List<XElement>();
             AddWithDependencies(obj, objects, export);
-            Write(folders[0], export, Arg("-u"));
+            Write(export, Arg("-u"));
             Console.WriteLine("objectexport completed successfully.");
             return 0;
         }
@@ -111,6 +112,12 @@ static class clsPmrep
         }
     }
 
+    // The FOLDER elements of that name in the connected repository, from every file.
+    private static List<XElement> Folders(string name)
+    {
+        return _repositories.Elements("FOLDER").Where(f => Same((string)f.Attribute("NAME"), name)).ToList();
+    }
+
     private static XElement Find(List<XElement> objects, IEnumerable<string> tags, string name)
     {
         return objects.FirstOrDefault(o => tags.Contains(o.Name.LocalName) && Same((string)o.Attribute("NAME"), name));
@@ -136,6 +143,13 @@ static class clsPmrep
                 else if (a.Name == "REFOBJECTNAME" && e.Name != "SHORTCUT") { tags = "CONFIG TASK"; }
                 XElement dependency = tags == null ? null : Find(objects, (tags + " SHORTCUT").Split(' '), a.Value);
                 if (dependency != null) { AddWithDependencies(dependency, objects, export); }
+                // the object a shortcut references, from its own folder
+                if (e.Name == "SHORTCUT" && a.Name == "REFOBJECTNAME")
+                {
+                    List<XElement> folderObjects = Folders((string)e.Attribute("FOLDERNAME")).Elements().ToList();
+                    dependency = Find(folderObjects, new[] { (string)e.Attribute("OBJECTTYPE") }, a.Value);
+                    if (dependency != null) { AddWithDependencies(dependency, folderObjects, export); }
+                }
                 // user-defined functions called from expressions, of whatever element they are
                 foreach (Match m in Regex.Matches(a.Value, @":UDF\.(\w+)", RegexOptions.IgnoreCase))
                 {
@@ -148,11 +162,13 @@ static class clsPmrep
         export.Add(obj);
     }
 
-    private static void Write(XElement folder, List<XElement> export, string file)
+    // One FOLDER element for each folder of the exported objects, in the order they come.
+    private static void Write(List<XElement> export, string file)
     {
-        XElement repository = folder.Parent;
+        XElement repository = export[0].Parent.Parent;
         XElement powermart = new XElement(repository.Parent.Name, repository.Parent.Attributes(),
-            new XElement(repository.Name, repository.Attributes(), new XElement(folder.Name, folder.Attributes(), export)));
+            new XElement(repository.Name, repository.Attributes(), export.GroupBy(o => ((string)o.Parent.Attribute("NAME")).ToUpperInvariant())
+                .Select(g => new XElement("FOLDER", g.First().Parent.Attributes(), g))));
         powermart.SetAttributeValue("CREATION_DATE", DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
         XmlWriterSettings settings = new XmlWriterSettings { Encoding = Encoding.GetEncoding(1252), Indent = true };
         using (XmlWriter writer = XmlWriter.Create(file, settings))

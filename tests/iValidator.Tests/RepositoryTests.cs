@@ -14,15 +14,15 @@ namespace iValidator.Tests
         private TreeView _tvw;
 
         /// <summary>
-        /// The stand-in client serves a folder with the test files and a copy of the workflow file
-        /// whose objects are renamed, so the folder SALES holds two mappings.
+        /// The stand-in client serves a folder with a test file and a copy of it whose mapping is
+        /// renamed, so the folder ORDERS holds two mappings.
         /// </summary>
         public RepositoryTests()
         {
             string repository = Path.Combine(Path.GetTempPath(), "iValidator.Tests.repository");
             Directory.CreateDirectory(repository);
-            File.Copy(clsTestApp.Data("wf_load_customer.xml"), Path.Combine(repository, "wf_load_customer.xml"), true);
-            File.WriteAllText(Path.Combine(repository, "copy.xml"), File.ReadAllText(clsTestApp.Data("wf_load_customer.xml")).Replace("m_load_customer", "m_load_customer2"));
+            File.Copy(clsTestApp.Data("export_orders.xml"), Path.Combine(repository, "export_orders.xml"), true);
+            File.WriteAllText(Path.Combine(repository, "copy.xml"), File.ReadAllText(clsTestApp.Data("export_orders.xml")).Replace("m_load_orders", "m_load_orders2"));
             Environment.SetEnvironmentVariable("PMREP_REPOSITORY_FOLDER", repository);
             clsAppSettings.Application_RepositoryClientFile = Path.Combine(clsTestApp.Folder, "pmrep.exe");
 
@@ -56,7 +56,7 @@ namespace iValidator.Tests
         {
             OpenFromRepository(dlg =>
             {
-                Fill(dlg, "REP_DEV", "SALES");
+                Fill(dlg, "REP_DEV", "ORDERS");
                 clsTestApp.Get<Button>(dlg, "btnList").PerformClick();
                 CheckedListBox list = clsTestApp.Get<CheckedListBox>(dlg, "clbObjects");
                 Assert.Equal(2, list.Items.Count);
@@ -66,14 +66,15 @@ namespace iValidator.Tests
             });
 
             Assert.Equal(2, _tvw.Nodes.Count);
-            Assert.Equal("m_load_customer.xml", _tvw.Nodes[0].Text);
-            Assert.Equal("m_load_customer2.xml", _tvw.Nodes[1].Text);
+            Assert.Equal("m_load_orders.xml", _tvw.Nodes[0].Text);
+            Assert.Equal("m_load_orders2.xml", _tvw.Nodes[1].Text);
 
-            // The export holds what the mapping names, so no instance is left unresolved.
-            TreeNode mapping = clsTestApp.Node(_frm, "m_load_customer2.xml", "REP_DEV", "SALES", "m_load_customer2");
+            // The export holds what the mapping names, shortcut targets too, so no instance is left
+            // unresolved.
+            TreeNode mapping = clsTestApp.Node(_frm, "m_load_orders2.xml", "REP_DEV", "ORDERS", "m_load_orders2");
             foreach (clsTreeNodeObject instance in mapping.Nodes)
             {
-                Assert.NotNull((instance.usrInformaticaObject as iValidator.Core.Informatica.clsInfInstance).AssociatedObject);
+                Assert.NotNull((instance.usrInformaticaObject as iValidator.Core.Informatica.clsInfInstance).AssociatedObject.BaseObject);
             }
         }
 
@@ -86,7 +87,7 @@ namespace iValidator.Tests
                 Fill(dlg, "REP_DEV", string.Empty);
                 Assert.Equal("Enter the Folder.", clsTestApp.MessageBoxText(() => ok.PerformClick()));
 
-                Fill(dlg, "NOPE", "SALES");
+                Fill(dlg, "NOPE", "ORDERS");
                 Assert.Contains("NOPE", clsTestApp.MessageBoxText(() => ok.PerformClick()));
                 dlg.Close();
             });
