@@ -32,6 +32,9 @@ namespace iValidator.Tests
 
         public void Dispose()
         {
+            // The dialog owns the message boxes it showed; left to the finalizer, Mono lays them
+            // out against a disposed dialog.
+            clsTestApp.Get<Form>(_frm, "_frmObjectDialog").Dispose();
             _frm.Close();
             clsAppSettings.Application_RepositoryClientFile = "pmrep.exe";
         }
