@@ -76,8 +76,8 @@ namespace iValidator.Tests
             clsInfWorkflow workflow = Object<clsInfWorkflow>(_customer, "wf_load_customer");
             Assert.Equal("cmd_archive", workflow.Results.Single(r => r.ResultType == InfResultTypeEnum.Warn).Object.Name);
 
-            // Info alone still passes; an object without checks has no overlay.
-            Assert.Equal("Pass", mapping.Instances["SOURCE QUALIFIER.SQ_CUSTOMERS"].ResultIconSuffix);
+            // Info alone gives the Info overlay; an object without checks has no overlay.
+            Assert.Equal("Info", mapping.Instances["SOURCE QUALIFIER.SQ_CUSTOMERS"].ResultIconSuffix);
             Assert.Equal("Error", mapping.ResultIconSuffix);
             Assert.Equal(string.Empty, Object<clsInfSource>(_customer, "CUSTOMERS").ResultIconSuffix);
         }

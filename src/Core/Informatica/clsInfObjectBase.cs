@@ -128,7 +128,7 @@ namespace iValidator.Core.Informatica
         }
 
         /// <summary>
-        /// The result overlay of the tree icon: Error, Warn, Pass (checked, neither of those) or
+        /// The result overlay of the tree icon: Error, Warn, Info, Pass (checked, none of those) or
         /// empty.
         /// </summary>
         public string ResultIconSuffix
@@ -137,6 +137,7 @@ namespace iValidator.Core.Informatica
             {
                 if (Results.Exists(r => r.ResultType == InfResultTypeEnum.Error)) { return "Error"; }
                 if (Results.Exists(r => r.ResultType == InfResultTypeEnum.Warn)) { return "Warn"; }
+                if (Results.Exists(r => r.ResultType == InfResultTypeEnum.Info)) { return "Info"; }
                 return HasChecks ? "Pass" : string.Empty;
             }
         }
