@@ -43,6 +43,8 @@ namespace iValidator.Tests
             Assert.Equal(InfInstanceTypeEnum.Partition, mapping.Instances["SOURCE QUALIFIER.SQ_CUSTOMERS"].Type);
             Assert.Equal(new string[] { "Partition #1.SQ_CUSTOMERS", "Partition #2.SQ_CUSTOMERS" }, session.SessTransformationInsts.Values.Where(s => s.Key.Contains(".SQ_CUSTOMERS.")).Select(s => s.Name).ToArray());
             Assert.NotNull(session.SessTransformationInsts["SOURCE QUALIFIER.SQ_CUSTOMERS.PARTITION #1"].SessionExtension);
+            // The task instance's override of the partitioned instance is held once per partition.
+            Assert.Equal(new string[] { "SOURCE QUALIFIER.SQ_CUSTOMERS.PARTITION #1:Partition #1.SQ_CUSTOMERS", "SOURCE QUALIFIER.SQ_CUSTOMERS.PARTITION #2:Partition #2.SQ_CUSTOMERS", "TARGET DEFINITION.DIM_CUSTOMER:DIM_CUSTOMER" }, session.TaskInstance.SessionExtensionOverrides.Values.Select(s => s.Key + ":" + s.Name).OrderBy(t => t, System.StringComparer.Ordinal).ToArray());
         }
 
         [Fact]

@@ -31,7 +31,8 @@ namespace iValidator.Core.Informatica
                 obj._baseObject = folder == null ? null : Find(folder, obj.ObjectType, Attr(obj.XmlNode, "REFOBJECTNAME"));
                 obj.AddUse(obj._baseObject);
             }
-            foreach (clsInfObjectBase obj in Objects)
+            // Linking may create objects, so it runs over those read from the file.
+            foreach (clsInfObjectBase obj in Objects.ToArray())
             {
                 obj.Link();
             }

@@ -70,6 +70,21 @@ namespace iValidator.Core.Informatica
             {
                 session.TaskInstance = this;
             }
+            if (session == null) { return; }
+
+            // An override of an instance the session partitions is held once per partition,
+            // named and keyed like that partition's session entry.
+            foreach (clsInfSessionExtension sessionExtension in new List<clsInfSessionExtension>(SessionExtensionOverrides.Values))
+            {
+                foreach (clsInfSessTransformationInst entry in session.SessTransformationInsts.Values)
+                {
+                    if (entry.InstanceKey == sessionExtension.Key && entry.Key != entry.InstanceKey)
+                    {
+                        SessionExtensionOverrides.Remove(entry.InstanceKey);
+                        SessionExtensionOverrides[entry.Key] = new clsInfSessionExtension(sessionExtension.XmlNode, this, entry.Name, entry.Key);
+                    }
+                }
+            }
         }
 
         protected override void AddChecks(List<clsInfResult> results)
