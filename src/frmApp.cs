@@ -263,17 +263,22 @@ namespace iValidator
                 // The enumerated key list is taken before the loop, so images added inside it are
                 // not visited again. A "TEMP" colour icon yields a grayscale copy under the key
                 // without the prefix, for example "TEMPIconInformaticaMapping" gives a gray
-                // "IconInformaticaMapping". App icons are re-added unchanged.
-                bmp = new Bitmap(imgApp.Images[key]);
+                // "IconInformaticaMapping". App icons are re-added unchanged. The indexer returns a
+                // copy and the list copies what is added, so the bitmaps here are disposed.
+                bmp = (Bitmap)imgApp.Images[key];
 
                 if (key.StartsWith("TEMP"))
                 {
-                    imgApp.Images.Add(key.Substring(4), clsUtility.GrayScaleBitmap(bmp));
+                    using (Bitmap gray = clsUtility.GrayScaleBitmap(bmp))
+                    {
+                        imgApp.Images.Add(key.Substring(4), gray);
+                    }
                 }
                 else
                 {
                     imgApp.Images.Add(key, bmp);
                 }
+                bmp.Dispose();
             }
 
             //
@@ -282,11 +287,12 @@ namespace iValidator
 
             foreach (string key in imgApp.Images.Keys)
             {
-                bmp = new Bitmap(imgApp.Images[key]);
+                bmp = (Bitmap)imgApp.Images[key];
                 // The overlay is drawn unscaled at the top-left corner, so it is meant to share
                 // the 16x16 size of the list images.
-                Graphics.FromImage(bmp).DrawImageUnscaled(Resources.IconOverlayShortcut.ToBitmap(), 0, 0);
+                usrDrawOverlay(bmp, Resources.IconOverlayShortcut);
                 imgApp.Images.Add(string.Format("{0}Shortcut", key), bmp);
+                bmp.Dispose();
             }
 
             //
@@ -296,9 +302,10 @@ namespace iValidator
             foreach (string key in imgApp.Images.Keys)
             {
                 if (key.EndsWith("Shortcut")) { continue; }
-                bmp = new Bitmap(imgApp.Images[key]);
-                Graphics.FromImage(bmp).DrawImageUnscaled(Resources.IconOverlayReusable.ToBitmap(), 0, 0);
+                bmp = (Bitmap)imgApp.Images[key];
+                usrDrawOverlay(bmp, Resources.IconOverlayReusable);
                 imgApp.Images.Add(string.Format("{0}Reusable", key), bmp);
+                bmp.Dispose();
             }
 
             //
@@ -319,21 +326,39 @@ namespace iValidator
 
             foreach (string key in imgApp.Images.Keys)
             {
-                bmp = new Bitmap(imgApp.Images[key]);
-                Graphics.FromImage(bmp).DrawImageUnscaled(Resources.IconOverlayResultError.ToBitmap(), 0, 0);
+                bmp = (Bitmap)imgApp.Images[key];
+                usrDrawOverlay(bmp, Resources.IconOverlayResultError);
                 imgApp.Images.Add(string.Format("{0}Error", key), bmp);
+                bmp.Dispose();
 
-                bmp = new Bitmap(imgApp.Images[key]);
-                Graphics.FromImage(bmp).DrawImageUnscaled(Resources.IconOverlayResultInfo.ToBitmap(), 0, 0);
+                bmp = (Bitmap)imgApp.Images[key];
+                usrDrawOverlay(bmp, Resources.IconOverlayResultInfo);
                 imgApp.Images.Add(string.Format("{0}Info", key), bmp);
+                bmp.Dispose();
 
-                bmp = new Bitmap(imgApp.Images[key]);
-                Graphics.FromImage(bmp).DrawImageUnscaled(Resources.IconOverlayResultPass.ToBitmap(), 0, 0);
+                bmp = (Bitmap)imgApp.Images[key];
+                usrDrawOverlay(bmp, Resources.IconOverlayResultPass);
                 imgApp.Images.Add(string.Format("{0}Pass", key), bmp);
+                bmp.Dispose();
 
-                bmp = new Bitmap(imgApp.Images[key]);
-                Graphics.FromImage(bmp).DrawImageUnscaled(Resources.IconOverlayResultWarn.ToBitmap(), 0, 0);
+                bmp = (Bitmap)imgApp.Images[key];
+                usrDrawOverlay(bmp, Resources.IconOverlayResultWarn);
                 imgApp.Images.Add(string.Format("{0}Warn", key), bmp);
+                bmp.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Draws the overlay unscaled at the top-left corner of bmp, disposing the overlay and
+        /// what the drawing takes.
+        /// </summary>
+        private void usrDrawOverlay(Bitmap bmp, Icon overlay)
+        {
+            using (overlay)
+            using (Bitmap overlayBitmap = overlay.ToBitmap())
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.DrawImageUnscaled(overlayBitmap, 0, 0);
             }
         }
 
