@@ -653,9 +653,7 @@ namespace iValidator
                     connectionsMade.Add(connectionKey);
                     Microsoft.Office.Interop.Visio.Shape fromShape = instanceVisioShapes[link.FromTask].VisioShape;
                     Microsoft.Office.Interop.Visio.Shape toShape = instanceVisioShapes[link.ToTask].VisioShape;
-                    // The connector master name is written as a literal here; it has the same
-                    // value as _MASTER_CONNECTOR_WE.
-                    Microsoft.Office.Interop.Visio.Shape connectorShape = page.Drop(stencil.Masters["ConnectorWE"], 0, 0);
+                    Microsoft.Office.Interop.Visio.Shape connectorShape = page.Drop(stencil.Masters[_MASTER_CONNECTOR_WE], 0, 0);
                     connectorShape.CellsU["BeginX"].GlueTo(fromShape.CellsU["AlignRight"]);
                     connectorShape.CellsU["EndX"].GlueTo(toShape.CellsU["AlignLeft"]);
                     // The link condition is shown on the connector, wrapped at 20 characters.
