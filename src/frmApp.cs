@@ -755,7 +755,7 @@ namespace iValidator
                 // workflow, and anything else shows itself.
                 if (iobj is clsInfInstance)
                 {
-                    ioGraph = iobj.Parent as clsInfObjectBase;
+                    ioGraph = iobj.Parent;
                 }
                 else if (iobj.ObjectType == ObjectTypeEnum.TASK && iobj.IsShortCut)
                 {
@@ -763,7 +763,7 @@ namespace iValidator
                 }
                 else if (iobj is clsInfTaskInstance)
                 {
-                    ioGraph = iobj.Parent as clsInfObjectBase;
+                    ioGraph = iobj.Parent;
                 }
                 else
                 {
