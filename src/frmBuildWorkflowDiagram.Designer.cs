@@ -49,12 +49,12 @@ namespace iValidator {
             Controls.Add(this.lblStatus);
             Font = new Font("Verdana", 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             FormBorderStyle = FormBorderStyle.FixedDialog;
-            Name = "frmBuildMappingDiagram";
+            Name = "frmBuildWorkflowDiagram";
             ShowInTaskbar = false;
             SizeGripStyle = SizeGripStyle.Hide;
             StartPosition = FormStartPosition.CenterParent;
             Text = "frmBuildMappingDiagram";
-            this.Shown += Handle_frmBuildMappingDiagram_Shown;
+            this.Shown += Handle_frmBuildWorkflowDiagram_Shown;
             ResumeLayout(false);
             PerformLayout();
 

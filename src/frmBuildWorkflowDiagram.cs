@@ -35,7 +35,7 @@ namespace iValidator {
 
         #region Handlers
 
-        private void Handle_frmBuildMappingDiagram_Shown(object sender, EventArgs e) {
+        private void Handle_frmBuildWorkflowDiagram_Shown(object sender, EventArgs e) {
 			try {
 
 				//initialize the form
